@@ -1,4 +1,4 @@
-// Stand-in for the game's RimWorld.Faction.
+// Stand-in for the game: the Faction type the mod uses.
 namespace RimWorld;
 
 public class Faction
