@@ -2,7 +2,7 @@
  * Registers pawns of specially marked kinds with the companion library's special-pawn manager when
  * they join the player. At startup, a static constructor attaches a Harmony postfix to
  * Pawn.SetFaction, and that postfix filters the pawn before handing it to TryRegister. A static
- * set of ThingIDs makes each pawn reach TryRegister at most once per process.
+ * set of ThingIDs makes each pawn reach TryRegister at most once per game.
  */
 using System;
 using System.Collections.Generic;
@@ -26,6 +26,7 @@ namespace AriandelLibraryFix
     public static class AriandelLibraryFixInit
     {
         private static HashSet<string> registeredPawns = new HashSet<string>();
+        private static Game registeredGame;
 
         static AriandelLibraryFixInit()
         {
@@ -45,7 +46,8 @@ namespace AriandelLibraryFix
 
         public static void OnSetFaction(Pawn __instance, Faction newFaction, Pawn recruiter)
         {
-            // The cheap ThingID lookup comes first, so later faction changes of an already handled
+            if (registeredGame != Current.Game) { registeredPawns.Clear(); registeredGame = Current.Game; }
+            // The cheap ThingID lookup comes next, so later faction changes of an already handled
             // pawn skip every other check.
             if (registeredPawns.Contains(__instance.ThingID)) return;
             if (__instance.Dead || __instance.DestroyedOrNull()) return;
@@ -56,7 +58,7 @@ namespace AriandelLibraryFix
 
             TryRegister(__instance);
             // Added even when TryRegister returned early, for example with the library inactive,
-            // so that pawn is never retried.
+            // so that pawn is not retried in this game.
             registeredPawns.Add(__instance.ThingID);
         }
 

@@ -1,4 +1,4 @@
-// Replacement for the companion library mod Ariandel.AriandelLibrary, which can't be had.
+// Replacement for the companion library mod Ariandel.AriandelLibrary.
 using Verse;
 
 namespace AriandelLibrary;

@@ -37,6 +37,13 @@ public class Pawn : Thing
     public void SetFaction(Faction newFaction, Pawn recruiter = null) => Faction = newFaction;
 }
 
+public class Game { }
+
+public static class Current
+{
+    public static Game Game;
+}
+
 public class StaticConstructorOnStartupAttribute : Attribute { }
 
 public static class Log

@@ -41,6 +41,9 @@ public class AriandelLibraryFixTests
         ModsConfig.ActiveModIds.Add("Ariandel.AriandelLibrary");
         early.SetFaction(Faction.OfPlayer);
         Assert.Empty(manager.GetRealID("Early"));
+        Current.Game = new Game();
+        early.SetFaction(Faction.OfPlayer);
+        Assert.Equal(early.ThingID, manager.GetRealID("Early"));
     }
 
     [Fact]
