@@ -31,10 +31,9 @@ public class Pawn : Thing
 {
     public bool Dead;
     public PawnKindDef kindDef;
-    public Faction Faction;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public void SetFaction(Faction newFaction, Pawn recruiter = null) => Faction = newFaction;
+    public void SetFaction(Faction newFaction, Pawn recruiter = null) { }
 }
 
 public class Game { }
