@@ -19,7 +19,6 @@ namespace AriandelLibraryFix
     /// </summary>
     public class AriandelLibraryFixExtension : DefModExtension
     {
-        public AriandelLibraryFixExtension() { }
     }
 
     [StaticConstructorOnStartup]
